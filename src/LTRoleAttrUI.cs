@@ -558,15 +558,16 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         Transform target = EquiAvdvancedStateImg.transform;
         for (int i = 0; i < equipItemList.Count; i++)
         {
-            var seq = DOTween.Sequence();
+            mSeq = DOTween.Sequence();
+            var equipItem = equipItemList[i];
 
-            var tween = equipItemList[i].transform.DOLocalMove(target.localPosition, 0.2f);
+            var tween = equipItem.transform.DOLocalMove(target.localPosition, 0.2f);
             mSeq.Append(tween);
-            tween = equipItemList[i].transform.DOScale(0.2f, 0.2f);
+            tween = equipItem.transform.DOScale(0.2f, 0.2f);
             mSeq.Join(tween);
             mSeq.OnComplete(() =>
             {
-                equipItemList[i].ResetLocalPos();
+                equipItem.ResetLocalPos();
             });
         }
     }
@@ -1561,6 +1562,7 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
                 if (RPGPanelBase<LTRoleAttrUI>.instance != null)
                 {
                     nowCombatValue = sdConfDataMgr.Instance().NewPlayerScore();
+                    InitCombatValueChangeAni(preCombatValue, nowCombatValue);
                     RefreshWeaponUI();
                 }
 

@@ -117,8 +117,7 @@ public class PayBtnCmpt : MonoBehaviour
             }
             else if (mPayItem.priceInDiamond != -1)
             {
-                // The diamond price is compared against the coin count from GetRoleCoinCount.
-                num = (int)Singleton<sdGameItemMgr>.Instance.GetRoleCoinCount();
+                num = (int)Singleton<sdGameItemMgr>.Instance.GetRoleDiamondCount();//角色的钻石数量
                 if (num >= mPayItem.priceInDiamond)
                 {
                     redPoint.SetActive(true);

@@ -1,0 +1,4 @@
+namespace GameUtils
+{
+    public delegate void CallBack_Void();
+}
