@@ -73,7 +73,7 @@ public static class Program
                 break;
             case "sdk":
                 MethodInfo m = typeof(LSDKInf).GetMethod(arg);
-                object[] args = m.GetParameters().Select((p, i) => Convert(p.ParameterType, words[i + 2])).ToArray();
+                object[] args = m.GetParameters().Select((p, i) => Convert(p.ParameterType, i + 2 < words.Length ? words[i + 2] : "")).ToArray();
                 Console.WriteLine("sdk " + arg + " -> " + (m.Invoke(new LSDKInf_Imply(), args) ?? "done"));
                 break;
             case "path":

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,13 +10,24 @@ using UnityEngine.UI;
 /// </summary>
 public static class GameViews
 {
-    private static readonly Dictionary<string, string[]> mAtlases = new Dictionary<string, string[]>
+    /// <summary>
+    /// The sprite names of an atlas, null for a path that is no atlas.
+    /// </summary>
+    private static string[] AtlasSprites(string path)
     {
-        { "PanelAtlas/LeveMapAtlas", new[] { "levelmap_huise", "levelmap_huangse" } },
-        { "PanelAtlas/CommonAtlas", new[] { "Common_diamon", "Common_coin" } },
-        { "PanelAtlas/RoleAttrAtlas", Enumerable.Range(0, 6).Select(i => "Equip_adv_Lv." + i).ToArray() },
-        { UIManagerExten.IconAtlas, null }
-    };
+        switch (path)
+        {
+            case "PanelAtlas/LeveMapAtlas":
+                return new[] { "levelmap_huise", "levelmap_huangse" };
+            case "PanelAtlas/CommonAtlas":
+                return new[] { "Common_diamon", "Common_coin" };
+            case "PanelAtlas/RoleAttrAtlas":
+                return Enumerable.Range(0, 6).Select(i => "Equip_adv_Lv." + i).ToArray();
+            case UIManagerExten.IconAtlas:
+                return new[] { "skill", "monsterskill" }.SelectMany(t => sdConfDataMgr.LoadTable(t).Values.Cast<Hashtable>()).Select(r => (string)r["icon"]).ToArray();
+        }
+        return null;
+    }
 
     public static Object Load(string path)
     {
@@ -40,11 +50,10 @@ public static class GameViews
             case "uishader/DefaultGray":
                 return new Material { name = "DefaultGray" };
         }
-        if (mAtlases.ContainsKey(path))
+        if (AtlasSprites(path) != null)
         {
             CustomSprites atlas = Node(null, path).AddComponent<CustomSprites>();
-            string[] names = mAtlases[path] ?? new[] { "skill", "monsterskill" }.SelectMany(t => sdConfDataMgr.LoadTable(t).Values.Cast<Hashtable>()).Select(r => (string)r["icon"]).ToArray();
-            atlas.sps = names.Select(n => new Sprite { name = n }).ToArray();
+            atlas.sps = AtlasSprites(path).Select(n => new Sprite { name = n }).ToArray();
             return atlas.gameObject;
         }
         if (path.StartsWith("Model/") || path.StartsWith("Effect/"))

@@ -22,12 +22,16 @@ public class sdConfDataMgr
         if (instance == null)
         {
             instance = new sdConfDataMgr();
-            foreach (DictionaryEntry de in LoadTable("monsterskill"))
-            {
-                instance.m_MonsterSkillInfo[int.Parse((string)de.Key)] = de.Value;
-            }
         }
         return instance;
+    }
+
+    private sdConfDataMgr()
+    {
+        foreach (DictionaryEntry de in LoadTable("monsterskill"))
+        {
+            m_MonsterSkillInfo[int.Parse((string)de.Key)] = de.Value;
+        }
     }
 
     /// <summary>
