@@ -66,7 +66,7 @@ public static class Program
                 Singleton<sdUICharacter>.Instance.ShowLTLevelMapUI();
                 EngineHost.Frame();
                 break;
-            case "open":
+            case "open" when arg == "role":
                 Singleton<sdUICharacter>.Instance.ShowLTRoleAttrUI(Enum.Parse<RoleAttrBlock>(words.Length > 2 ? words[2] : "Equip"),
                     Enum.Parse<BackUI>(words.Length > 3 ? words[3] : "selectroleUI"));
                 EngineHost.Frame();

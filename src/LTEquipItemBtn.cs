@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -108,7 +109,7 @@ public class LTEquipItemBtn : MonoBehaviour
         if (mBtnState == EquipBtnState.Active)
         {
             Singleton<sdGameItemMgr>.Instance.SetEquipped(mItemId, false);
-            sdItemMsg.ConsumeItems(new System.Collections.Generic.List<ItemTransferData> { new ItemTransferData { ItemtTID = mItemId, ItemCount = 1 } });
+            sdItemMsg.ConsumeItems(new List<ItemTransferData> { new ItemTransferData { ItemtTID = mItemId, ItemCount = 1 } });
         }
         ResetLocalPos();
     }
