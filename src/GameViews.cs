@@ -50,10 +50,11 @@ public static class GameViews
             case "uishader/DefaultGray":
                 return new Material { name = "DefaultGray" };
         }
-        if (AtlasSprites(path) != null)
+        string[] sprites = AtlasSprites(path);
+        if (sprites != null)
         {
             CustomSprites atlas = Node(null, path).AddComponent<CustomSprites>();
-            atlas.sps = AtlasSprites(path).Select(n => new Sprite { name = n }).ToArray();
+            atlas.sps = sprites.Select(n => new Sprite { name = n }).ToArray();
             return atlas.gameObject;
         }
         if (path.StartsWith("Model/") || path.StartsWith("Effect/"))

@@ -211,9 +211,15 @@ public class LItemManager
 {
     public static readonly LItemManager Instance = new LItemManager();
 
+    static Dictionary<string, List<XElement>> tables = new Dictionary<string, List<XElement>>();
+
     internal static IEnumerable<XElement> Rows(string table)
     {
-        return XDocument.Parse(Resources.Load<TextAsset>(table).text).Root.Elements();
+        if (!tables.ContainsKey(table))
+        {
+            tables[table] = XDocument.Parse(Resources.Load<TextAsset>(table).text).Root.Elements().ToList();
+        }
+        return tables[table];
     }
 
     /// <summary>The SDK's record of an item, or null for an id its table does not have.</summary>
