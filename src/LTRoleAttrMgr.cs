@@ -18,28 +18,32 @@ public class LTRoleAttrMgr : Singleton<LTRoleAttrMgr>
     }
 
     /// <summary>
-    /// The level that the saved exp reaches; each row's Exp is what its level needs, 0 at the top.
+    /// The level that the saved exp reaches, and the exp left over in it; each row's Exp is what its
+    /// level needs, 0 at the top.
     /// </summary>
-    public int GetRoleLevel()
+    private int LevelOfExp(out int rest)
     {
         int level = 1;
-        int exp = PlayerPrefs.GetInt("RoleExp");
-        while (Row(mLevels, level, "Exp") > 0 && exp >= Row(mLevels, level, "Exp"))
+        rest = PlayerPrefs.GetInt("RoleExp");
+        while (Row(mLevels, level, "Exp") > 0 && rest >= Row(mLevels, level, "Exp"))
         {
-            exp -= Row(mLevels, level, "Exp");
+            rest -= Row(mLevels, level, "Exp");
             level++;
         }
         return level;
     }
 
+    public int GetRoleLevel()
+    {
+        int rest;
+        return LevelOfExp(out rest);
+    }
+
     public int GetRoleCurLevelExp()
     {
-        int exp = PlayerPrefs.GetInt("RoleExp");
-        for (int level = 1; level < GetRoleLevel(); level++)
-        {
-            exp -= Row(mLevels, level, "Exp");
-        }
-        return GetRoleCurLevelMaxExp() == 0 ? 0 : exp;
+        int rest;
+        LevelOfExp(out rest);
+        return GetRoleCurLevelMaxExp() == 0 ? 0 : rest;
     }
 
     /// <summary>
