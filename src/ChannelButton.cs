@@ -14,16 +14,18 @@ public class ChannelButton : MonoBehaviour {
 	}
 	private ChannelIcon icontype;
 	public Sprite[] ChannelIcons;
+	private System.Action<bool> onChannelLogin;
 	public void Awake()
 	{
 		if (LChannelID.IsQihoo) {
 			// Set here because OnEnable, which reads icontype, runs after Awake.
 			icontype = ChannelIcon.QIHU360;
 			gameObject.SetActive(true);
-			LJoymeng.OnChannelLoginListener += (success) => {
+			onChannelLogin = (success) => {
 				if(success)
                 	channelButton.gameObject.SetActive (false);
 			};
+			LJoymeng.OnChannelLoginListener += onChannelLogin;
 		}
 		else {
 			icontype = ChannelIcon.None;
@@ -44,5 +46,9 @@ public class ChannelButton : MonoBehaviour {
 	public void OnEnable()
 	{
 		RefreshButton ();
+	}
+	public void OnDestroy()
+	{
+		LJoymeng.OnChannelLoginListener -= onChannelLogin;
 	}
 }
