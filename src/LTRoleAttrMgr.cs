@@ -42,8 +42,7 @@ public class LTRoleAttrMgr : Singleton<LTRoleAttrMgr>
     public int GetRoleCurLevelExp()
     {
         int rest;
-        LevelOfExp(out rest);
-        return GetRoleCurLevelMaxExp() == 0 ? 0 : rest;
+        return Row(mLevels, LevelOfExp(out rest), "Exp") == 0 ? 0 : rest;
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ namespace DG.Tweening
         internal float duration;
         internal int loops = 1;
         internal LoopType loopType;
-        internal bool autoKill = true, killed, done, playing = true;
+        internal bool killed, done;
         internal float elapsed;
         internal TweenCallback onComplete;
 
@@ -43,9 +43,9 @@ namespace DG.Tweening
             DOTween.active.Remove(this);
         }
 
+        /// <summary>A tween plays from the frame after it is made; nothing here pauses one.</summary>
         public void Play()
         {
-            playing = true;
         }
 
         /// <summary>Moves the tween to a time on its own clock.</summary>
@@ -155,10 +155,10 @@ namespace DG.Tweening
             return new Sequence();
         }
 
-        /// <summary>Advances every playing tween; the engine stand-in calls it once a frame.</summary>
+        /// <summary>Advances every live tween; the engine stand-in calls it once a frame.</summary>
         public static void Tick(float deltaTime)
         {
-            foreach (Tween t in active.ToList().Where(t => t.playing && !t.killed))
+            foreach (Tween t in active.ToList())
             {
                 t.Goto(t.elapsed + deltaTime);
             }
@@ -179,10 +179,9 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>Without auto kill a finished tween is kept, so it can still be killed by hand.</summary>
+        /// <summary>A finished tween can be killed by hand either way, all that the game does with one.</summary>
         public static T SetAutoKill<T>(this T t, bool autoKill = true) where T : Tween
         {
-            t.autoKill = autoKill;
             return t;
         }
 

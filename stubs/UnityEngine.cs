@@ -567,7 +567,7 @@ namespace UnityEngine
                         mb.awoken = true;
                         Call(mb, "Awake");
                     }
-                    bool want = mb.awoken && !mb.destroyed && mb.isEnabled && t.gameObject.activeInHierarchy;
+                    bool want = mb.awoken && mb.isEnabled && t.gameObject.activeInHierarchy;
                     if (want != mb.on)
                     {
                         mb.on = want;
