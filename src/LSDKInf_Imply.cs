@@ -14,12 +14,12 @@ public class LSDKInf_Imply : LSDKInf
         {
             return false;
         }
-        // Ids 2 and 1 are routed to coins and diamonds before any tag check.
-        if (itemId == 2)
+        // Coins and diamonds are routed before any tag check.
+        if (itemId == (int)ItemIDCustom.Coin)
         {
             Singleton<sdGameItemMgr>.Instance.AddCoin(count);
         }
-        else if (itemId == 1)
+        else if (itemId == (int)ItemIDCustom.Diamond)
         {
             Singleton<sdGameItemMgr>.Instance.AddDiamond(count);
         }

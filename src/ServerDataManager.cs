@@ -76,7 +76,7 @@ public class ServerDataManager : Singleton<ServerDataManager>
 
     private bool isPackagePushEnabled(int package)
     {
-        if (package == 5001 /**vip*/)
+        if (package == (int)ItemIDCustom.JuniorVip)
         {
             return Singleton<LTVipManager>.Instance.IsVipPushValid();
         }
