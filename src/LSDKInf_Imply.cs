@@ -93,9 +93,7 @@ public class LSDKInf_Imply : LSDKInf
             if (Singleton<sdUICharacter>.Instance.isUI)
                 return -9999;
 
-            int levelId = sdLevelInfo.GetCurLevelId();
-
-            return levelToIndex(levelId);
+            return levelToIndex(sdLevelInfo.GetCurLevelId());
         }
 
     }

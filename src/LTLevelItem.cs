@@ -200,8 +200,7 @@ public partial class LTLevelItem : MonoBehaviour
         {
             tLevelID = 6;
         }
-        int levelID = m_BattleID * 1000 + tLevelID * 10 + m_Difficulty;
-        return levelID;
+        return m_BattleID * 1000 + tLevelID * 10 + m_Difficulty;
     }
 
     private IEnumerator ShowUnlockAni()

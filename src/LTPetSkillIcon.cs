@@ -44,7 +44,7 @@ public class LTPetSkillIcon : MonoBehaviour {
     public void ReflashPetSkillIconUI(int iSkillID, int pStarLevel = 1, int pSkillLevel = 1)
 	{
         int iLevel = pSkillLevel;//技能等级暂时与宠物等级无关
-        bool isUnlock = pStarLevel >= starLevelUnlock ? true : false;
+        bool isUnlock = pStarLevel >= starLevelUnlock;
 	    // An unset skill is only placeholdered at star level 1; at higher star levels a
 	    // non-positive ID still goes to the table lookup.
 	    if (iSkillID <= 0 && pStarLevel == 1)

@@ -240,8 +240,7 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         equipOnekeyAdvBtn = getPanelObject("EquipOnekeyAdv").gameObject;
         #endregion
         weaponName = getPanelObject<Text>("WeaponName");
-        string graystr = "uishader/DefaultGray";
-        mGrayShader = Resources.Load(graystr) as Material;
+        mGrayShader = Resources.Load("uishader/DefaultGray") as Material;
 
         roleLevel = getPanelObject<Text>("RoleLevel");
         roleLevelExpProgress = getPanelObject<Image>("RoleLevelForeground");
@@ -280,7 +279,7 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         int curExp = LTRoleAttrMgr.Instance.GetRoleCurLevelExp();
         if (maxExp != 0)
         {
-            roleLevelExpProgress.fillAmount = (float)curExp / (float)maxExp;
+            roleLevelExpProgress.fillAmount = (float)curExp / maxExp;
             roleLevelExp.text = curExp + " / " + maxExp;
         }
         else
@@ -353,11 +352,11 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         // run from 0 and line up with the array of equipped item ids.
         if (equipItemList != null && equipItemList.Count == 0)
         {
-            equipItemList.Add((int)(Item_Helmet.GetComponent<LTEquipItemBtn>().mEquiIndex - 1), Item_Helmet.GetComponent<LTEquipItemBtn>());
-            equipItemList.Add((int)(Item_Clothing.GetComponent<LTEquipItemBtn>().mEquiIndex - 1), Item_Clothing.GetComponent<LTEquipItemBtn>());
-            equipItemList.Add((int)(Item_Cloak.GetComponent<LTEquipItemBtn>().mEquiIndex - 1), Item_Cloak.GetComponent<LTEquipItemBtn>());
-            equipItemList.Add((int)(Item_Shoes.GetComponent<LTEquipItemBtn>().mEquiIndex - 1), Item_Shoes.GetComponent<LTEquipItemBtn>());
-            equipItemList.Add((int)(Item_Ring.GetComponent<LTEquipItemBtn>().mEquiIndex - 1), Item_Ring.GetComponent<LTEquipItemBtn>());
+            equipItemList.Add(Item_Helmet.GetComponent<LTEquipItemBtn>().mEquiIndex - 1, Item_Helmet.GetComponent<LTEquipItemBtn>());
+            equipItemList.Add(Item_Clothing.GetComponent<LTEquipItemBtn>().mEquiIndex - 1, Item_Clothing.GetComponent<LTEquipItemBtn>());
+            equipItemList.Add(Item_Cloak.GetComponent<LTEquipItemBtn>().mEquiIndex - 1, Item_Cloak.GetComponent<LTEquipItemBtn>());
+            equipItemList.Add(Item_Shoes.GetComponent<LTEquipItemBtn>().mEquiIndex - 1, Item_Shoes.GetComponent<LTEquipItemBtn>());
+            equipItemList.Add(Item_Ring.GetComponent<LTEquipItemBtn>().mEquiIndex - 1, Item_Ring.GetComponent<LTEquipItemBtn>());
         }
 
         // 按照装备格子进行刷新显示
@@ -407,10 +406,7 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
 
             roleExcitationDes.text = string.Format("能力值击败{0}%的小伙伴", (int)er);
 
-            int roleId = 0;
-
-
-            roleId = LTRoleSuitManager.Instance.CurRoleSuitID;
+            int roleId = LTRoleSuitManager.Instance.CurRoleSuitID;
 
             string suitName = LTRoleSuitManager.Instance.getSuitNameBySuitId(roleId);
             roleAdvDes.text = curRoleAdvLevel + " 级" + suitName;
@@ -1205,7 +1201,7 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         // 升级后面，语言文本
         WeaponAtkText.text = "攻击力" + WeaponSharedLvEquipManager.getCurWeaponFullAtk(curWeaponTID);       
         weaponName.text = weaponItemData["ShowName"].ToString();
-        weaponName.transform.localScale = Vector3.one * 1f;
+        weaponName.transform.localScale = Vector3.one;
 
         DestroyChild(mWeaponModelParent);
         DestroyChild(weaponModelNextParent);
@@ -1638,7 +1634,7 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
     {
         if (obj != null)
         {
-            GameObject h3 = GameObject.Instantiate(obj) as GameObject;
+            GameObject h3 = GameObject.Instantiate(obj);
             Transform parentTrans = (Transform)param.userdata2;
             HowinMonoUtil.ResetLocal(h3.transform, parentTrans);
             HowinMonoUtil.SetLayer(h3, LayerMask.NameToLayer("UI"));
@@ -1664,7 +1660,7 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
     public void LoadWeaponEffect(string path, GameObject effectParent)
     {
         GameObject effect = Singleton<ResourceMgr>.Instance.LoadEffect(path);
-        GameObject h3 = GameObject.Instantiate(effect) as GameObject;
+        GameObject h3 = GameObject.Instantiate(effect);
         // The effect is attached to the model's first child, so the model is assumed to have at
         // least one child.
         h3.transform.SetParent(effectParent.transform.GetChild(0));
@@ -1781,7 +1777,7 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         if (obj != null)
         {
             DestroyChild(skillWeaponModelParent);
-            GameObject h3 = GameObject.Instantiate(obj) as GameObject;
+            GameObject h3 = GameObject.Instantiate(obj);
             h3.transform.SetParent(skillWeaponModelParent);
             h3.transform.localPosition = Vector3.zero;
             HowinMonoUtil.SetLayer(h3, LayerMask.NameToLayer("UI"));

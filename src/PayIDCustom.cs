@@ -32,13 +32,13 @@ public class PayIDCustom
     public static int PetIDToTID(int petid, bool inverse = false)
     {
         // inverse subtracts 300, undoing the forward mapping.
-        return petid = petid + (inverse ? -300 : 300);
+        return petid + (inverse ? -300 : 300);
     }
 
     public static int SuitIDToTID(int suitid, bool inverse = false)
     {
         // inverse subtracts 1000, undoing the forward mapping.
-        return suitid = suitid + (inverse ? -1000 : 1000);
+        return suitid + (inverse ? -1000 : 1000);
     }
 
     public static int PackageIDToTID(int packageid)
