@@ -67,14 +67,14 @@ public class LSDKInf_Imply : LSDKInf
     {
         if (isMaxLevel)
         {
-            Hashtable table1 = RoleRecordData.GetTable(LocalRecordKey.LevelInfo);
-            if (table1 == null)
+            Hashtable levelTable = RoleRecordData.GetTable(LocalRecordKey.LevelInfo);
+            if (levelTable == null)
             {
                 return -1;
             }
 
             int maxLevelID = -1;
-            foreach (DictionaryEntry de in table1)
+            foreach (DictionaryEntry de in levelTable)
             {
                 int levelID = int.Parse(de.Key.ToString());
                 if (isNormalLevel(levelID))
@@ -139,9 +139,9 @@ public class LSDKInf_Imply : LSDKInf
     /// </summary>
     void LSDKInf.OpenLevel(int levelCount, LOpenLevelType type)
     {
-        Hashtable table1 = RoleRecordData.GetTable(LocalRecordKey.LevelInfo);
+        Hashtable levelTable = RoleRecordData.GetTable(LocalRecordKey.LevelInfo);
         int currentLevelCount = 0;
-        foreach (DictionaryEntry de in table1)
+        foreach (DictionaryEntry de in levelTable)
         {
             int levelID = int.Parse(de.Key.ToString());
             if (isNormalLevel(levelID))

@@ -212,12 +212,12 @@ public partial class LTLevelItem : MonoBehaviour
     }
 
     [ContextMenu("PlayAni")]
-    private void set()
+    private void PlayAni()
     {
-        CoroutineHelper.StartYieldWaitFramesCallback(1.0f, TestSet);
+        CoroutineHelper.StartYieldWaitFramesCallback(1.0f, ShowBossIconFromZero);
     }
 
-    private void TestSet()
+    private void ShowBossIconFromZero()
     {
         if (bossIcon != null)
         {
@@ -226,7 +226,7 @@ public partial class LTLevelItem : MonoBehaviour
         }
     }
 
-    private void TestLessSet()
+    private void OnUnlockAniEnd()
     {
         Singleton<NewLevelManger>.Instance.SetShowUnlockAni(m_LeveIndex);
         isLockBtn = false;

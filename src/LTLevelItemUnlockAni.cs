@@ -5,7 +5,7 @@ public partial class LTLevelItem
 {
     /// <summary>
     /// Only on the newest unlocked tile, once: the lock shakes for shakeTime, then the unlocked state
-    /// shows and the boss icon grows in over showTime. The button stays locked until TestLessSet
+    /// shows and the boss icon grows in over showTime. The button stays locked until OnUnlockAniEnd
     /// records the animation as shown.
     /// </summary>
     private void DoUnlockAni()
@@ -28,14 +28,14 @@ public partial class LTLevelItem
         {
             LockGO.SetActive(false);
             UnLockGO.SetActive(true);
-            TestSet();
+            ShowBossIconFromZero();
             if (bossIcon != null)
             {
-                bossAni = bossIcon.transform.DOScale(1f, showTime).OnComplete(TestLessSet);
+                bossAni = bossIcon.transform.DOScale(1f, showTime).OnComplete(OnUnlockAniEnd);
             }
             else
             {
-                TestLessSet();
+                OnUnlockAniEnd();
             }
         });
         mSeq.Play();

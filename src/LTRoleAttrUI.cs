@@ -396,28 +396,28 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
 
             mUIInstance.HideMergeUI();
 
-            float er = 0.0f;
+            float beatPercent = 0.0f;
             // At the last item the percentage is capped at 99; otherwise it scales linearly, e.g.
             // level 3 of 6 gives (100/6)*3 = 50.
             if (IsLastEquipItem() == true)
-                er = 99.0f;
+                beatPercent = 99.0f;
             else
-                er = ((100.0f / LTRoleAttrMgr.Instance.CurAdvLevelMax) * LTRoleAttrMgr.Instance.CurAdvLevel);
+                beatPercent = ((100.0f / LTRoleAttrMgr.Instance.CurAdvLevelMax) * LTRoleAttrMgr.Instance.CurAdvLevel);
 
-            roleExcitationDes.text = string.Format("能力值击败{0}%的小伙伴", (int)er);
+            roleExcitationDes.text = string.Format("能力值击败{0}%的小伙伴", (int)beatPercent);
 
-            int roleId = LTRoleSuitManager.Instance.CurRoleSuitID;
+            int suitId = LTRoleSuitManager.Instance.CurRoleSuitID;
 
-            string suitName = LTRoleSuitManager.Instance.getSuitNameBySuitId(roleId);
+            string suitName = LTRoleSuitManager.Instance.getSuitNameBySuitId(suitId);
             roleAdvDes.text = curRoleAdvLevel + " 级" + suitName;
             // Suit id -1 means no suit, so the character is shown with an empty dress.
-            if (roleId == -1)
+            if (suitId == -1)
             {
                 sdGameLevel.instance.mainChar.SetPlayerEmptyDress();
             }
             else
             {
-                sdGameLevel.instance.mainChar.SetDressBySid(roleId.ToString())  ;
+                sdGameLevel.instance.mainChar.SetDressBySid(suitId.ToString())  ;
             }
             sdGameLevel.instance.mainChar.PlayAvatarIdleAni();
 
@@ -854,13 +854,13 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         string suitName = LTRoleSuitManager.Instance.getSuitNameBySuitId(LTRoleSuitManager.Instance.CurRoleSuitID);
         roleAdvDes.text = curRoleAdvLevel + " 级" + suitName;
 
-        float er = 0.0f;
+        float beatPercent = 0.0f;
         if (IsLastEquipItem())
-            er = 99.0f;
+            beatPercent = 99.0f;
         else
-            er = ((100.0f / LTRoleAttrMgr.Instance.CurAdvLevelMax) * LTRoleAttrMgr.Instance.CurAdvLevel);
+            beatPercent = ((100.0f / LTRoleAttrMgr.Instance.CurAdvLevelMax) * LTRoleAttrMgr.Instance.CurAdvLevel);
 
-        roleExcitationDes.text = string.Format("能力值击败{0}%的小伙伴", (int)er);
+        roleExcitationDes.text = string.Format("能力值击败{0}%的小伙伴", (int)beatPercent);
     }
     /// <summary>
     /// 一键装备单击之后处理
@@ -1634,15 +1634,15 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
     {
         if (obj != null)
         {
-            GameObject h3 = GameObject.Instantiate(obj);
+            GameObject weaponModel = GameObject.Instantiate(obj);
             Transform parentTrans = (Transform)param.userdata2;
-            HowinMonoUtil.ResetLocal(h3.transform, parentTrans);
-            HowinMonoUtil.SetLayer(h3, LayerMask.NameToLayer("UI"));
+            HowinMonoUtil.ResetLocal(weaponModel.transform, parentTrans);
+            HowinMonoUtil.SetLayer(weaponModel, LayerMask.NameToLayer("UI"));
             //特效
 
-            if (!String.IsNullOrEmpty(param.userdata1 as string) && h3 != null)
+            if (!String.IsNullOrEmpty(param.userdata1 as string) && weaponModel != null)
             {
-                LoadWeaponEffect(param.userdata1 as string, h3);
+                LoadWeaponEffect(param.userdata1 as string, weaponModel);
             }
 
             UIDepth depth = parentTrans.GetComponent<UIDepth>();
@@ -1660,18 +1660,18 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
     public void LoadWeaponEffect(string path, GameObject effectParent)
     {
         GameObject effect = Singleton<ResourceMgr>.Instance.LoadEffect(path);
-        GameObject h3 = GameObject.Instantiate(effect);
+        GameObject effectInstance = GameObject.Instantiate(effect);
         // The effect is attached to the model's first child, so the model is assumed to have at
         // least one child.
-        h3.transform.SetParent(effectParent.transform.GetChild(0));
-        h3.transform.localPosition = Vector3.zero;
-        h3.transform.localScale = Vector3.one;
-        h3.transform.localEulerAngles = Vector3.zero;
-        UIDepth depth = h3.AddComponent<UIDepth>();
+        effectInstance.transform.SetParent(effectParent.transform.GetChild(0));
+        effectInstance.transform.localPosition = Vector3.zero;
+        effectInstance.transform.localScale = Vector3.one;
+        effectInstance.transform.localEulerAngles = Vector3.zero;
+        UIDepth depth = effectInstance.AddComponent<UIDepth>();
         depth.isUI = false;
         // Render order 21 for the weapon effect, not UI ordering.
         depth.order = 21;
-        HowinMonoUtil.SetLayer(h3, LayerMask.NameToLayer("UI"));
+        HowinMonoUtil.SetLayer(effectInstance, LayerMask.NameToLayer("UI"));
     }
 
     void DestroyChild(Transform tr)
@@ -1726,10 +1726,10 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
 
         // Suit index 0 uses fixed weapon template 1011001; other suits take their relevant weapon
         // id, and -1 leaves the previous skill ids in place.
-        int curWeaponIndex = SuitIndex == 0 ? 1011001 : LTRoleSuitManager.Instance.GetSuitData(SuitIndex).relevantWeaponID;
-        if (curWeaponIndex != -1)
+        int weaponTid = SuitIndex == 0 ? 1011001 : LTRoleSuitManager.Instance.GetSuitData(SuitIndex).relevantWeaponID;
+        if (weaponTid != -1)
         {
-            mSkillIds = Singleton<sdGameSkillMgr>.Instance.getSkillUIOrder_WithWeaponItemTID(curWeaponIndex);
+            mSkillIds = Singleton<sdGameSkillMgr>.Instance.getSkillUIOrder_WithWeaponItemTID(weaponTid);
         }
 
         if (mSkillIds != null)
@@ -1777,10 +1777,10 @@ public class LTRoleAttrUI : RPGPanelBase<LTRoleAttrUI>
         if (obj != null)
         {
             DestroyChild(skillWeaponModelParent);
-            GameObject h3 = GameObject.Instantiate(obj);
-            h3.transform.SetParent(skillWeaponModelParent);
-            h3.transform.localPosition = Vector3.zero;
-            HowinMonoUtil.SetLayer(h3, LayerMask.NameToLayer("UI"));
+            GameObject weaponModel = GameObject.Instantiate(obj);
+            weaponModel.transform.SetParent(skillWeaponModelParent);
+            weaponModel.transform.localPosition = Vector3.zero;
+            HowinMonoUtil.SetLayer(weaponModel, LayerMask.NameToLayer("UI"));
 
             UIDepth depth = skillWeaponModelParent.GetComponent<UIDepth>();
             if (depth != null)

@@ -23,27 +23,27 @@ public class MovePathDebug : MonoBehaviour {
     }
 	private void OnDrawGizmos() {
         // Every point is lifted one unit so lines are not hidden in the ground.
-        Vector3 a = Vector3.up;
+        Vector3 lift = Vector3.up;
         Gizmos.color = Color.blue;
-        Gizmos.DrawLine(pos + a, tar + a);
+        Gizmos.DrawLine(pos + lift, tar + lift);
 
         if(mWalkPath == null || mWalkPath.Count == 0) {
             return;
         }
 
         Gizmos.color = Color.red;
-        Gizmos.DrawSphere(mWalkPath[0] + a, .4f);
+        Gizmos.DrawSphere(mWalkPath[0] + lift, .4f);
         // The first waypoint is drawn larger and linked to the start position, the rest as small
         // spheres linked in order.
-        Gizmos.DrawLine(pos + a, mWalkPath[0] + a);
+        Gizmos.DrawLine(pos + lift, mWalkPath[0] + lift);
 
         if(mWalkPath.Count < 2) {
             return;
         }
 
         for(int i = 1; i < mWalkPath.Count; i++) {
-            Gizmos.DrawSphere(mWalkPath[i] + a, .1f);
-            Gizmos.DrawLine(mWalkPath[i] + a, mWalkPath[i - 1] + a);
+            Gizmos.DrawSphere(mWalkPath[i] + lift, .1f);
+            Gizmos.DrawLine(mWalkPath[i] + lift, mWalkPath[i - 1] + lift);
         }
     }
 }

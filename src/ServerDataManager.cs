@@ -66,7 +66,7 @@ public class ServerDataManager : Singleton<ServerDataManager>
     /// Returns true while the push count for this package and position is still below maxTime,
     /// creating the counter at 0 on first use.
     /// </summary>
-    private bool isPushMaxTime(string package, string pos, int maxTime)
+    private bool isUnderPushMaxTime(string package, string pos, int maxTime)
     {
         string key = package + "_" + pos;
         if (!pushTimes.ContainsKey(key))
@@ -110,7 +110,7 @@ public class ServerDataManager : Singleton<ServerDataManager>
             // int.Parse throws on a non-numeric field, which ends the whole search.
             if (!isPackagePushEnabled(int.Parse(oneData[0])))
                 continue;
-            if (!isPushMaxTime(oneData[0], oneData[1], int.Parse(oneData[3])))
+            if (!isUnderPushMaxTime(oneData[0], oneData[1], int.Parse(oneData[3])))
                 continue;
 
 
